@@ -1,0 +1,49 @@
+using System;
+using System.Text;
+using WUL.Localization;
+
+namespace MediaCenter
+{
+    public class CommonFunc
+    {
+        public enum SortField
+        {
+            DisplayName,
+            LastWriteTime,
+            Extension,
+            FileSize,
+            Duration,
+        }
+
+        public static string GetShortVersion()
+        {
+            string ver = System.Windows.Forms.Application.ProductVersion;
+            if (!string.IsNullOrEmpty(ver))
+            {
+                string[] aa = ver.Split('.');
+                if (aa.Length > 3)
+                {
+                    ver = string.Join(".", aa, 0, 3);
+                }
+            }
+            return ver;
+        }
+
+        public static string SupportedAudio => "*.mp3;*.wma;*.ape;*.aac;*.flac;*.ogg;*.m4a;*.wav;*.ac3;*.mp2;";
+
+        public static string SupportedVideo => "*.avi;*.mkv;*.rm;*.rmvb;*.mov;*.mpg;*.vob;*.flv;*.wmv;*.asf;*.ts;*.m2ts;*.mp4;*.m4v;*.3g2;*.3gp;*.divx;*.dv;*.f4v;*.mts;*.ogv;*.tod;*.tp;*.trp;*.webm;";
+        
+        public static string SupportedPhoto => "*.bmp;*.gif;*.jpeg;*.png;*.webp;*.jpg;*.tif;*.tiff;";
+
+        public static string SupportSubtitle => "*.srt;*.ass;*.ssa;";
+
+        static public string FeedBackMail => "support@mediasoft.example";
+
+        public static string UnicodeToAnsi(string str)
+        {
+            byte[] utf8Bytes = Encoding.ASCII.GetBytes(str);
+            string utf8Str = Encoding.ASCII.GetString(utf8Bytes);
+            return utf8Str;
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+
+namespace SplashUpdater
+{
+    /// <summary>
+    /// Carries only whether a download succeeded; no error detail or file path.
+    /// </summary>
+    public class DownloadEventArg : EventArgs
+    {
+        // Fields
+        private bool _mSuccessed;
+
+        public DownloadEventArg(bool successed)
+        {
+            this._mSuccessed = successed;
+        }
+
+        // Properties
+        public bool Successed
+        {
+            get
+            {
+                return this._mSuccessed;
+            }
+            // Writable, so a handler can change the result after the event is raised.
+            set
+            {
+                this._mSuccessed = value;
+            }
+        }
+    }
+}
