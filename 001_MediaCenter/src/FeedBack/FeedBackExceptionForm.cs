@@ -8,6 +8,7 @@ using System.Text.RegularExpressions;
 using WUL.Ctrls;
 using WUL.Reg;
 using System.ComponentModel;
+using System.Threading;
 
 namespace MediaCenter.FeedBack
 {
@@ -29,9 +30,16 @@ namespace MediaCenter.FeedBack
             this.Icon = base.GetAppIcon();
         }
 
+        /// <summary>Shows the dialog and answers whether the feedback was sent; the send runs after the
+        /// form has closed, so this waits for it, at most 30 seconds.</summary>
         public static bool ShowModal()
         {
-            return false;
+            using (FeedBackExceptionForm form = new FeedBackExceptionForm())
+            {
+                form.ShowDialog();
+                SpinWait.SpinUntil(() => form.SendEmailCompleted, 30000);
+                return form.SendEmailCompleted;
+            }
         }
 
         #region 事件
@@ -145,7 +153,7 @@ namespace MediaCenter.FeedBack
             if (e.Argument is EmailInfo)
             {
                 EmailInfo info = (EmailInfo)e.Argument;
-                info.affixPath = this.GetLogFolder();
+                info.affixPath = this.chkLogSend.Checked ? this.GetLogFolder() : string.Empty;
                 feedBack.SendMailToCBS(
                     info.subject, this.supportEmail,
                     1694, info.content,

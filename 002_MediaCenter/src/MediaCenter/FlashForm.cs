@@ -24,7 +24,7 @@ namespace MediaCenter
         {
             this.SafeInvoke(
                 new MethodInvoker(delegate {
-                    var arg = (MediaCenter.Common.DownloadEventArg)e;
+                    var arg = (DownloadEventArg)e;
                     if (arg.Successed)
                     {
                         lbUpdate.Text = ML.GetText("INF_UpdateSuccessed", "Update successed.");

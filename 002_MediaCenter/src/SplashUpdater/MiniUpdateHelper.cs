@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
 using MediaCenter;
 using MediaCenter.Common;
+using CommonPath = MediaCenter.Common.CommonPath;
 using WUL.Configuration;
 
 namespace SplashUpdater

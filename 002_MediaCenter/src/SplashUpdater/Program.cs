@@ -3,6 +3,8 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using MediaCenter;
 using MediaCenter.Common;
+using CommonPath = MediaCenter.Common.CommonPath;
+using TextTraceListener = MediaCenter.Common.TextTraceListener;
 using WUL.Engine;
 using WUL.Localization;
 

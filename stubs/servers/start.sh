@@ -1,0 +1,19 @@
+#!/usr/bin/env bash
+# Starts the stand-in servers on this machine, pointing the code's host names at 127.0.0.1:
+# webserver.py (update and support server, port 80) and Debian's aiosmtpd as the mail server
+# (port 8025), which keeps each mail it gets in the Maildir /tmp/MediaCenterMail.
+set -e
+here=$(cd "$(dirname "$0")" && pwd)
+grep -q "support.syromex.example" /etc/hosts || echo "127.0.0.1 update.example support.syromex.example" >> /etc/hosts
+pkill -f "$here/webserver.py" || true
+pkill -f "aiosmtpd.handlers.Mailbox" || true
+sleep 0.5
+nohup /usr/bin/python3 "$here/webserver.py" > /tmp/MediaCenterWeb.log 2>&1 &
+nohup /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:8025 -c aiosmtpd.handlers.Mailbox /tmp/MediaCenterMail > /tmp/MediaCenterMailServer.log 2>&1 &
+for i in $(seq 50); do
+  curl -sf -o /dev/null http://update.example/resource/001/427/DreamStream_UpdateConfig.ini &&
+    (exec 3<>/dev/tcp/127.0.0.1/8025) 2>/dev/null && exit 0
+  sleep 0.2
+done
+echo "the stand-in servers did not start" >&2
+exit 1
