@@ -42,34 +42,7 @@ namespace WUL.Ctrls
 
     public class GLabel : Label
     {
-        private bool autoHeight;
-
-        /// <summary>When set, the height follows the text, wrapped at the label's width.</summary>
-        public bool AutoHeight
-        {
-            get { return autoHeight; }
-            set { autoHeight = value; FitHeight(); }
-        }
-
-        protected override void OnTextChanged(EventArgs e)
-        {
-            base.OnTextChanged(e);
-            FitHeight();
-        }
-
-        protected override void OnResize(EventArgs e)
-        {
-            base.OnResize(e);
-            FitHeight();
-        }
-
-        private void FitHeight()
-        {
-            if (autoHeight)
-            {
-                Height = GetPreferredSize(new Size(Width, 0)).Height;
-            }
-        }
+        public bool AutoHeight { get; set; }
     }
 
     public class GTextBox : RichTextBox

@@ -5,7 +5,7 @@
 set -e
 here=$(cd "$(dirname "$0")" && pwd)
 grep -q "support.syromex.example" /etc/hosts || echo "127.0.0.1 update.example support.syromex.example" >> /etc/hosts
-pkill -f "$here/webserver.py" || true
+pkill -f "servers/webserver.py" || true
 pkill -f "aiosmtpd.handlers.Mailbox" || true
 sleep 0.5
 nohup /usr/bin/python3 "$here/webserver.py" > /tmp/MediaCenterWeb.log 2>&1 &

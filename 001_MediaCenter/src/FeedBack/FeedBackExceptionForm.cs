@@ -37,8 +37,7 @@ namespace MediaCenter.FeedBack
             using (FeedBackExceptionForm form = new FeedBackExceptionForm())
             {
                 form.ShowDialog();
-                SpinWait.SpinUntil(() => form.SendEmailCompleted, 30000);
-                return form.SendEmailCompleted;
+                return SpinWait.SpinUntil(() => form.SendEmailCompleted, 30000);
             }
         }
 
