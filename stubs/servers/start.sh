@@ -5,11 +5,15 @@
 set -e
 here=$(cd "$(dirname "$0")" && pwd)
 grep -q "support.syromex.example" /etc/hosts || echo "127.0.0.1 update.example support.syromex.example" >> /etc/hosts
-pkill -f "servers/webserver.py" || true
-pkill -f "aiosmtpd.handlers.Mailbox" || true
+# Ends only the servers that an earlier run started, by the pid it wrote beside their logs.
+for pidfile in /tmp/MediaCenterWeb.pid /tmp/MediaCenterMailServer.pid; do
+  if [ -f "$pidfile" ]; then kill "$(cat "$pidfile")" 2>/dev/null || true; rm -f "$pidfile"; fi
+done
 sleep 0.5
 nohup /usr/bin/python3 "$here/webserver.py" > /tmp/MediaCenterWeb.log 2>&1 &
+echo $! > /tmp/MediaCenterWeb.pid
 nohup /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:8025 -c aiosmtpd.handlers.Mailbox /tmp/MediaCenterMail > /tmp/MediaCenterMailServer.log 2>&1 &
+echo $! > /tmp/MediaCenterMailServer.pid
 for i in $(seq 50); do
   curl -sf -o /dev/null http://update.example/resource/001/427/DreamStream_UpdateConfig.ini &&
     (exec 3<>/dev/tcp/127.0.0.1/8025) 2>/dev/null && exit 0
