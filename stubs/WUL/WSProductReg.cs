@@ -4,6 +4,6 @@ namespace WUL.Reg
     public static class WSProductReg
     {
         /// <summary>The registered e-mail; empty, as nothing registers the copy.</summary>
-        public static string Email { get; set; } = string.Empty;
+        public static string Email { get; } = string.Empty;
     }
 }
