@@ -1,6 +1,6 @@
 /* Stand-in for VanMail.dll, the native mail library that FeedBackToCBS calls: it sends one mail
- * over SMTP, with the files of a folder attached, through libcurl; attachments last until the
- * next Send. Mono finds it as libVanMail.so for "VanMail.dll". Strings arrive as BSTR (UTF-16). */
+ * over SMTP, with the files of a folder attached, through libcurl; attachments last until
+ * RemoveAllAffix. Mono finds it as libVanMail.so for "VanMail.dll". Strings arrive as BSTR (UTF-16). */
 #include <curl/curl.h>
 #include <dirent.h>
 #include <iconv.h>
@@ -99,7 +99,7 @@ void SetMail(const unsigned short *mailSubject, const unsigned short *mailConten
     set_text(&content, mailContent);
 }
 
-/* Sends the mail to the server that Login named, then drops its attachments. */
+/* Sends the mail to the server that Login named. */
 int Send(void)
 {
     char line[1024];
@@ -131,6 +131,5 @@ int Send(void)
     curl_slist_free_all(headers);
     curl_slist_free_all(recipients);
     curl_easy_cleanup(curl);
-    RemoveAllAffix();
     return result == CURLE_OK ? 0 : -1;
 }

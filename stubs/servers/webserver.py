@@ -1,4 +1,5 @@
-"""Stand-in for the update server and the support server, on 127.0.0.1:80.
+"""Stand-in for the update server and the support server, over HTTPS on 127.0.0.1:443, with the
+certificate and key files named on the command line (stubs/servers/start.sh makes them).
 
 Update server: serves www/ as static files (the update config .ini) and the update package
 DreamStream_UpdatePackage.zip beside it, zipped at start from the files in package/.
@@ -10,6 +11,8 @@ import base64
 import http.server
 import os
 import shutil
+import ssl
+import sys
 import tempfile
 import urllib.parse
 import zipfile
@@ -55,5 +58,8 @@ class Handler(http.server.SimpleHTTPRequestHandler):
 
 if __name__ == "__main__":
     site = build_site()
-    server = http.server.ThreadingHTTPServer(("127.0.0.1", 80), lambda *a: Handler(*a, directory=site))
+    server = http.server.ThreadingHTTPServer(("127.0.0.1", 443), lambda *a: Handler(*a, directory=site))
+    context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+    context.load_cert_chain(sys.argv[1], sys.argv[2])
+    server.socket = context.wrap_socket(server.socket, server_side=True)
     server.serve_forever()

@@ -91,13 +91,35 @@ public class FeedBackTests
     }
 
     [Fact]
-    public void NoMailWhenTheSupportServerDoesNotAnswer()
+    public void OneInstanceSendsEachFeedbackOnceAndRefusesASecondWhileOneRuns()
     {
-        var sent = new ManualResetEvent(false);
+        var results = new System.Collections.Concurrent.BlockingCollection<bool>();
         var feedBack = new FeedBackToCBS();
-        feedBack.SendEmailComplete += success => sent.Set();
-        feedBack.CheckUrl("http://support.syromex.example:9/interface.php?m=smtpinfo");
+        feedBack.SendEmailComplete += success => results.Add(success);
 
-        Assert.False(sent.WaitOne(3000));
+        feedBack.SendMailToCBS("user@example.example", "support@syromex.example", 1694, "first " + token, FeedBackToCBS.FeedbackState.Feedback);
+        feedBack.SendMailToCBS("user@example.example", "support@syromex.example", 1694, "refused " + token, FeedBackToCBS.FeedbackState.Feedback);
+        Assert.True(results.TryTake(out bool refused, 30000) && !refused);
+        Assert.True(results.TryTake(out bool first, 30000) && first);
+        feedBack.SendMailToCBS("user@example.example", "support@syromex.example", 1694, "second " + token, FeedBackToCBS.FeedbackState.Feedback);
+        Assert.True(results.TryTake(out bool second, 30000) && second);
+
+        Assert.False(results.TryTake(out _, 3000));
+        string[] mails = Directory.GetFiles("/tmp/MediaCenterMail/new").Select(File.ReadAllText).Where(m => m.Contains(token)).ToArray();
+        Assert.Equal(2, mails.Length);
+        Assert.Contains(mails, m => m.Contains("first " + token));
+        Assert.Contains(mails, m => m.Contains("second " + token));
+    }
+
+    [Fact]
+    public void AnUnansweredSupportServerReportsTheSendFailed()
+    {
+        var results = new System.Collections.Concurrent.BlockingCollection<bool>();
+        var feedBack = new FeedBackToCBS();
+        feedBack.SendEmailComplete += success => results.Add(success);
+        feedBack.CheckUrl("https://support.syromex.example:9/interface.php?m=smtpinfo");
+
+        Assert.True(results.TryTake(out bool sent, 30000));
+        Assert.False(sent);
     }
 }

@@ -72,6 +72,12 @@ public class SplashUpdaterTests : IDisposable
     }
 
     [Fact]
+    public void UnicodeToAnsiKeepsTextThatTheCodePageHolds()
+    {
+        Assert.Equal("Vidéo – Été.mkv", MediaCenter.CommonFunc.UnicodeToAnsi("Vidéo – Été.mkv"));
+    }
+
+    [Fact]
     public void NoUpdateWhenTheConfigCannotBeDownloaded()
     {
         File.Delete(NewConfig);

@@ -80,6 +80,19 @@ public class ZipHelperTests : IDisposable
 
         Assert.Equal(new[] { "skins/Default/inner.txt", "skins/top.txt" }, EntryNames(zip));
         Assert.Equal("inner", Encoding.UTF8.GetString(ZipHelper.UnZipInnerFile(zip, "inner.txt")));
+
+        // A folder and a zip named relative to the current folder, with no folder part.
+        string current = Environment.CurrentDirectory;
+        Environment.CurrentDirectory = root;
+        try
+        {
+            ZipHelper.ZipDirectory("skins", "bare.zip");
+        }
+        finally
+        {
+            Environment.CurrentDirectory = current;
+        }
+        Assert.Equal(new[] { "skins/Default/inner.txt", "skins/top.txt" }, EntryNames(Path.Combine(root, "bare.zip")));
     }
 
     [Fact]

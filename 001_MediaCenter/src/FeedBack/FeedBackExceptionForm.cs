@@ -37,7 +37,7 @@ namespace MediaCenter.FeedBack
             using (FeedBackExceptionForm form = new FeedBackExceptionForm())
             {
                 form.ShowDialog();
-                return SpinWait.SpinUntil(() => form.SendEmailCompleted, 30000);
+                return SpinWait.SpinUntil(() => form.SendEmailCompleted, 30000) && form.sendEmailSucceeded;
             }
         }
 
@@ -174,8 +174,11 @@ namespace MediaCenter.FeedBack
         /// <summary>发送邮件事件完成</summary>
         private void feedBack_SendEmailComplete(bool success)
         {
+            this.sendEmailSucceeded = success;
             this.SendEmailCompleted = true;
         }
+
+        private bool sendEmailSucceeded;
 
         /// <summary>发送邮件已经完成</summary>
         public bool SendEmailCompleted { get; private set; }
@@ -196,7 +199,7 @@ namespace MediaCenter.FeedBack
         /// <returns>邮箱合法则返回true，否则返回false</returns>
         private bool EmailIsValid()
         {
-            string regexPattern = @"^([a-zA-Z0-9_-])+@([a-zA-Z0-9_-])+(\.[a-zA-Z0-9_-])+";
+            string regexPattern = @"^([a-zA-Z0-9_.-])+@([a-zA-Z0-9_-])+(\.[a-zA-Z0-9_-]+)+$";
             return Regex.IsMatch(this.txtEmail.Text, regexPattern);
         }
 

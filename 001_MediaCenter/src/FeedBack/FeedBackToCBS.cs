@@ -27,7 +27,7 @@ namespace MediaCenter.FeedBack
         {
             "client:contact",
             "client:error",
-            " client:tips",
+            "client:tips",
         };
 
         /// <summary>客服的显示效果</summary>
@@ -74,7 +74,7 @@ namespace MediaCenter.FeedBack
 
         private FeedbackState feedSate;
 
-        private string urlPath = "http://support.syromex.example/interface.php?m=smtpinfo";
+        private string urlPath = "https://support.syromex.example/interface.php?m=smtpinfo";
 
         /// <summary>发送邮件完成</summary>
         private SendEmailHandler sendEmailComplete;
@@ -127,6 +127,7 @@ namespace MediaCenter.FeedBack
         public FeedBackToCBS()
         {
             webClient = new WebClient();
+            webClient.DownloadStringCompleted += new DownloadStringCompletedEventHandler(webClient_DownloadStringCompleted);
         }
         #endregion
 
@@ -166,6 +167,14 @@ namespace MediaCenter.FeedBack
         public void SendMailToCBS(string userMail, string cbsMail, int PID,
                                   string content, string affixPath, FeedbackState feebackState)
         {
+            // One send at a time: a send asked for while one runs is refused, and the running one keeps its data.
+            if (webClient.IsBusy)
+            {
+                if (sendEmailComplete != null)
+                    sendEmailComplete.Invoke(false);
+                return;
+            }
+
             this.userMail = userMail;
             this.cbsMail = cbsMail;
             this.pId = PID;
@@ -189,9 +198,9 @@ namespace MediaCenter.FeedBack
                 // 设置发件人地址和客户地址
                 SetAddress(this.userName, this.cbsMail);
 
+                RemoveAllAffix();
                 if (!string.IsNullOrEmpty(this.affixPath))
                 {
-                    RemoveAllAffix();
                     AddAffixPath(this.affixPath);
                 }
 
@@ -300,14 +309,16 @@ namespace MediaCenter.FeedBack
 
             webClient.Encoding = Encoding.GetEncoding("UTF-8");
             webClient.DownloadStringAsync(uri);
-
-            webClient.DownloadStringCompleted += new DownloadStringCompletedEventHandler(webClient_DownloadStringCompleted);
         }
 
         private void webClient_DownloadStringCompleted(object sender, DownloadStringCompletedEventArgs e)
         {
             if (e.Error != null || webClient.IsBusy)
+            {
+                if (sendEmailComplete != null)
+                    sendEmailComplete.Invoke(false);
                 return;
+            }
 
             OnDone(e.Result);
         }

@@ -41,8 +41,8 @@ namespace MediaCenter
 
         public static string UnicodeToAnsi(string str)
         {
-            byte[] utf8Bytes = Encoding.ASCII.GetBytes(str);
-            string utf8Str = Encoding.ASCII.GetString(utf8Bytes);
+            byte[] utf8Bytes = Encoding.Default.GetBytes(str);
+            string utf8Str = Encoding.Default.GetString(utf8Bytes);
             return utf8Str;
         }
     }

@@ -15,7 +15,7 @@ namespace SplashUpdater
 {
     public class MiniUpdateHelper
     {
-        private const string ConfigPath = "http://update.example/resource/001/427/DreamStream_UpdateConfig.ini";
+        private const string ConfigPath = "https://update.example/resource/001/427/DreamStream_UpdateConfig.ini";
 
         private string _newVersion;
 
@@ -54,7 +54,7 @@ namespace SplashUpdater
             try
             {
                 Trace.WriteLine(string.Format("StarDownLoadUpdateConfig Start time={0}", Environment.TickCount));
-                var downloader = new WebClient();
+                using var downloader = new WebClient();
                 downloader.Proxy = null;
                 downloader.DownloadFile(ConfigPath, CommonPath.NewUpdateConfig); //下载配置文件;
                 Trace.WriteLine(string.Format("StarDownLoadUpdateConfig End time={0}", Environment.TickCount));
@@ -91,7 +91,7 @@ namespace SplashUpdater
         {
             Trace.WriteLine(string.Format("DownloadFileCompleted End time={0}", Environment.TickCount));
             var args = new DownloadEventArg(false);
-            if (File.Exists(CommonPath.UpdatePackage))
+            if (e.Error == null && !e.Cancelled && File.Exists(CommonPath.UpdatePackage))
             {
                 if (UnZipUpadatePackage())
                 {

@@ -24,8 +24,8 @@ namespace MediaCenter.Common
             {
                 throw new FileNotFoundException("The specified file " + FileToZip + " could not be found. Zipping aborderd");
             }
-            FileStream StreamToZip = new FileStream(FileToZip, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-            FileStream ZipFile = File.Create(ZipedFile);
+            using FileStream StreamToZip = new FileStream(FileToZip, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+            using FileStream ZipFile = File.Create(ZipedFile);
             ZipStream(StreamToZip, ZipFile, Path.GetFileName(FileToZip), compressionLevel, progressEvent);
             StreamToZip.Close();
             ZipFile.Close();
@@ -85,14 +85,14 @@ namespace MediaCenter.Common
             }
 
             string ZipedDirectory = Path.GetDirectoryName(ZipedFileName);
-            if (!Directory.Exists(ZipedDirectory))//如果目标压缩文件父目录不存在则创建
+            if (ZipedDirectory != string.Empty && !Directory.Exists(ZipedDirectory))//如果目标压缩文件父目录不存在则创建
             {
                 Directory.CreateDirectory(ZipedDirectory);
             }
 
 
             Crc32 crc = new Crc32();
-            ZipOutputStream OutPutStream = new ZipOutputStream(File.Create(ZipedFileName));
+            using ZipOutputStream OutPutStream = new ZipOutputStream(File.Create(ZipedFileName));
 
             OutPutStream.SetLevel(6); // Compression level 0-9
 
@@ -133,14 +133,14 @@ namespace MediaCenter.Common
 
         private static void ZipFile(string ParentPath, string FilePath, Crc32 crc, ZipOutputStream OutPutStream)
         {
-            FileStream fileStream = File.OpenRead(FilePath);    // allocate buffer space
+            using FileStream fileStream = File.OpenRead(FilePath);    // allocate buffer space
             // Reads the whole file into one buffer sized from its length, so memory use grows with
             // the largest file in the folder. A single Read call is assumed to fill the buffer.
             byte[] Buffer = new byte[fileStream.Length];
             fileStream.Read(Buffer, 0, Buffer.Length);
-            // The entry name is the file path with the parent prefix removed. Replace removes
-            // every occurrence of that prefix, not only the leading one.
-            ZipEntry ZipEntry = new ZipEntry(FilePath.Replace(ParentPath, ""));
+            // The entry name is the file path with the leading parent prefix removed; the prefix
+            // is empty for a relative source folder with no separator.
+            ZipEntry ZipEntry = new ZipEntry(FilePath.Substring(ParentPath.Length));
 
             ZipEntry.DateTime = DateTime.Now;
             ZipEntry.Size = fileStream.Length;
@@ -206,7 +206,7 @@ namespace MediaCenter.Common
                         {
                             break;
                         }
-                        FileStream streamWriter = File.Create(GetEntryPath(UnZipPath, Path.Combine(UnZipPath, ze.Name)));
+                        using FileStream streamWriter = File.Create(GetEntryPath(UnZipPath, Path.Combine(UnZipPath, ze.Name)));
                         while (true)
                         {
                             int num = zipInputStream.Read(temp, 0, temp.Length);
@@ -371,8 +371,8 @@ namespace MediaCenter.Common
                 } //end if
 
                 //开始解压
-                Stream fs = File.OpenRead(file);
-                ZipInputStream s = new ZipInputStream(fs);
+                using Stream fs = File.OpenRead(file);
+                using ZipInputStream s = new ZipInputStream(fs);
 
                 ZipEntry theEntry;
                 while ((theEntry = s.GetNextEntry()) != null)
@@ -390,7 +390,7 @@ namespace MediaCenter.Common
                         string filePath = GetEntryPath(dir, dir + theEntry.Name);
 
                         //解压文件到指定的目录
-                        FileStream streamWriter = File.Create(filePath);
+                        using FileStream streamWriter = File.Create(filePath);
 
                         int size = 2048;
                         byte[] data = new byte[2048];
