@@ -4,7 +4,7 @@
 set -e
 cd "$(dirname "$0")/.."
 case "$1" in
-  splash) folder=002_MediaCenter/bin/Debug/net48 program=SplashUpdater.exe ;;
+  splash) folder=SplashUpdater/bin/Debug/net48 program=SplashUpdater.exe ;;
   feedback) folder=example/FeedBackExample/bin/Debug/net48 program=FeedBackExample.exe ;;
   *) echo "usage: bash stubs/run.sh splash|feedback" >&2; exit 2 ;;
 esac
@@ -12,7 +12,7 @@ dotnet build MediaCenter.slnx -v q -nologo
 bash stubs/servers/start.sh
 if [ "$1" = splash ]; then
   # The main program's stand-in beside the splash, and the shipped version, so the update runs.
-  cp stubs/DreamStream/bin/Debug/net48/DreamStream.exe 002_MediaCenter/LiveUpdate.ini "$folder/"
+  cp stubs/DreamStream/bin/Debug/net48/DreamStream.exe SplashUpdater/LiveUpdate.ini "$folder/"
 fi
 cd "$folder"
 export MONO_IOMAP=all
