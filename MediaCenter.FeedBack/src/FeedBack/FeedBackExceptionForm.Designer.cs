@@ -24,7 +24,7 @@ namespace MediaCenter.FeedBack
             this.chkLogSend = new WUL.Ctrls.GCheckBox();
             this.btnSend = new WUL.Ctrls.GButton();
             this.lbEmailTip = new WUL.Ctrls.GLabel();
-            this.lb1Star0 = new WUL.Ctrls.GLabel();
+            this.lblStar0 = new WUL.Ctrls.GLabel();
             this.lbContentTitle = new WUL.Ctrls.GLabel();
             this.lbContentTip = new WUL.Ctrls.GLabel();
             this.lbContentEmptyTip = new WUL.Ctrls.GLabel();
@@ -131,15 +131,15 @@ namespace MediaCenter.FeedBack
             this.lbEmailTip.Text = "Invalid email address!";
             this.lbEmailTip.Visible = false;
             // 
-            // lb1Star0
+            // lblStar0
             // 
-            this.lb1Star0.AutoSize = true;
-            this.lb1Star0.ForeColor = System.Drawing.Color.Red;
-            this.lb1Star0.Location = new System.Drawing.Point(981, 124);
-            this.lb1Star0.Name = "lb1Star0";
-            this.lb1Star0.Size = new System.Drawing.Size(13, 13);
-            this.lb1Star0.Text = "*";
-            this.lb1Star0.Visible = false;
+            this.lblStar0.AutoSize = true;
+            this.lblStar0.ForeColor = System.Drawing.Color.Red;
+            this.lblStar0.Location = new System.Drawing.Point(981, 124);
+            this.lblStar0.Name = "lblStar0";
+            this.lblStar0.Size = new System.Drawing.Size(13, 13);
+            this.lblStar0.Text = "*";
+            this.lblStar0.Visible = false;
             // 
             // lbContentTitle
             // 
@@ -204,7 +204,7 @@ namespace MediaCenter.FeedBack
             this.GControls.Add(this.chkLogSend);
             this.GControls.Add(this.btnSend);
             this.GControls.Add(this.lbEmailTip);
-            this.GControls.Add(this.lb1Star0);
+            this.GControls.Add(this.lblStar0);
             this.GControls.Add(this.lbContentTitle);
             this.GControls.Add(this.lbContentTip);
             this.GControls.Add(this.lbContentEmptyTip);
@@ -231,7 +231,7 @@ namespace MediaCenter.FeedBack
         private WUL.Ctrls.GCheckBox chkLogSend;
         private WUL.Ctrls.GButton btnSend;
         private WUL.Ctrls.GLabel lbEmailTip;
-        private WUL.Ctrls.GLabel lb1Star0;
+        private WUL.Ctrls.GLabel lblStar0;
         private WUL.Ctrls.GLabel lbContentTitle;
         private WUL.Ctrls.GLabel lbContentTip;
         private WUL.Ctrls.GLabel lbContentEmptyTip;

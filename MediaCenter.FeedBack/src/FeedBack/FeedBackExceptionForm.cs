@@ -165,8 +165,8 @@ namespace MediaCenter.FeedBack
         private string GetLogFolder()
         {
             //部件Log文件固定为用户Documents文件夹下的Log文件夹
-            string mDctDreamStream = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-            return Path.Combine(mDctDreamStream, @"Syromex DreamStream\Log");
+            string myDocumentPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+            return Path.Combine(myDocumentPath, @"Syromex DreamStream\Log");
         }
 
         #endregion

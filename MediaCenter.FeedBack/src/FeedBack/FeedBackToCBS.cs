@@ -72,7 +72,7 @@ namespace MediaCenter.FeedBack
         /// <summary>产品ID</summary>
         private int pId;
 
-        private FeedbackState feedSate;
+        private FeedbackState feedbackState;
 
         private string urlPath = "https://support.syromex.example/interface.php?m=smtpinfo";
 
@@ -158,14 +158,14 @@ namespace MediaCenter.FeedBack
         /// <summary>发送邮件到CBS客服</summary>
         /// <param name="PID">产品Id</param>
         /// <param name="content">反馈内容</param>
-        /// <param name="freebackState">反馈类型</param>
-        public void SendMailToCBS(string userMail, string cbsMail, int PID, string content, FeedbackState freebackState)
+        /// <param name="feedbackState">反馈类型</param>
+        public void SendMailToCBS(string userMail, string cbsMail, int PID, string content, FeedbackState feedbackState)
         {
-            this.SendMailToCBS(userMail, cbsMail, PID, content, string.Empty, freebackState);
+            this.SendMailToCBS(userMail, cbsMail, PID, content, string.Empty, feedbackState);
         }
 
         public void SendMailToCBS(string userMail, string cbsMail, int PID,
-                                  string content, string affixPath, FeedbackState feebackState)
+                                  string content, string affixPath, FeedbackState feedbackState)
         {
             // One send at a time: a send asked for while one runs is refused, and the running one keeps its data.
             if (webClient.IsBusy)
@@ -180,7 +180,7 @@ namespace MediaCenter.FeedBack
             this.pId = PID;
             this.content = content;
             this.affixPath = affixPath;
-            this.feedSate = feebackState;
+            this.feedbackState = feedbackState;
 
             CheckUrl(this.urlPath);
         }
@@ -204,7 +204,7 @@ namespace MediaCenter.FeedBack
                     AddAffixPath(this.affixPath);
                 }
 
-                string headers = GeneratedMailHeaders(this.userMail, this.pId, this.feedSate);
+                string headers = GeneratedMailHeaders(this.userMail, this.pId, this.feedbackState);
                 SetMail(headers, this.content);
 
                 if (Send() < 0)
@@ -219,15 +219,15 @@ namespace MediaCenter.FeedBack
         /// <summary>生成发送邮件头</summary>
         /// <param name="userMail">用户邮箱</param>
         /// <param name="PID">产品ID</param>
-        /// <param name="freebackState">反馈类型</param>
+        /// <param name="feedbackState">反馈类型</param>
         /// <returns>主题名</returns>
-        private static string GeneratedMailHeaders(string userMail, int PID, FeedbackState freebackState)
+        private static string GeneratedMailHeaders(string userMail, int PID, FeedbackState feedbackState)
         {
             string sourceField = string.Empty;
             string showEffect = string.Empty;
 
             string subject;
-            switch (freebackState)
+            switch (feedbackState)
             {
                 case FeedbackState.Feedback:
                     sourceField = databaseSourcefield[(int)FeedbackState.Feedback];

@@ -20,10 +20,10 @@ namespace MediaCenter
             string ver = System.Windows.Forms.Application.ProductVersion;
             if (!string.IsNullOrEmpty(ver))
             {
-                string[] aa = ver.Split('.');
-                if (aa.Length > 3)
+                string[] parts = ver.Split('.');
+                if (parts.Length > 3)
                 {
-                    ver = string.Join(".", aa, 0, 3);
+                    ver = string.Join(".", parts, 0, 3);
                 }
             }
             return ver;
@@ -41,9 +41,9 @@ namespace MediaCenter
 
         public static string UnicodeToAnsi(string str)
         {
-            byte[] utf8Bytes = Encoding.Default.GetBytes(str);
-            string utf8Str = Encoding.Default.GetString(utf8Bytes);
-            return utf8Str;
+            byte[] ansiBytes = Encoding.Default.GetBytes(str);
+            string ansiStr = Encoding.Default.GetString(ansiBytes);
+            return ansiStr;
         }
     }
 }

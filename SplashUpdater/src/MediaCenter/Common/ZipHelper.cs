@@ -115,9 +115,9 @@ namespace MediaCenter.Common
         /// </summary>
         private static void ZipDirectory(string ParentPath, string SourceDirectory, Crc32 crc, ZipOutputStream OutPutStream)
         {
-            DirectoryInfo S = new DirectoryInfo(SourceDirectory);
-            FileSystemInfo[] S2 = S.GetFileSystemInfos(); // add files and sub-directories
-            foreach (FileSystemInfo file in S2)
+            DirectoryInfo directory = new DirectoryInfo(SourceDirectory);
+            FileSystemInfo[] entries = directory.GetFileSystemInfos(); // add files and sub-directories
+            foreach (FileSystemInfo file in entries)
             {
                 var path = Path.Combine(SourceDirectory, file.Name);
                 if (Directory.Exists(path))
