@@ -226,7 +226,6 @@ namespace MediaCenter.FeedBack
             string sourceField = string.Empty;
             string showEffect = string.Empty;
 
-            string subject;
             switch (feedbackState)
             {
                 case FeedbackState.Feedback:
@@ -245,9 +244,7 @@ namespace MediaCenter.FeedBack
                     break;
             }
 
-            subject = string.Format(formatSubject, userMail, PID.ToString(), sourceField, showEffect);
-
-            return subject;
+            return string.Format(formatSubject, userMail, PID.ToString(), sourceField, showEffect);
         }
 
         /// <summary>

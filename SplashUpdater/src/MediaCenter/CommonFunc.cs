@@ -42,8 +42,7 @@ namespace MediaCenter
         public static string UnicodeToAnsi(string str)
         {
             byte[] ansiBytes = Encoding.Default.GetBytes(str);
-            string ansiStr = Encoding.Default.GetString(ansiBytes);
-            return ansiStr;
+            return Encoding.Default.GetString(ansiBytes);
         }
     }
 }

@@ -65,7 +65,7 @@ namespace MediaCenter
             var process = new Process();
             process.StartInfo.FileName = "DreamStream.exe";
             Trace.WriteLine($"Splash Form Handle={Handle}");
-            process.StartInfo.Arguments = $"|{"_Splash_Handle"}={Handle}";
+            process.StartInfo.Arguments = $"|_Splash_Handle={Handle}";
             process.Start();
             process.WaitForExit();
         }

@@ -7,7 +7,6 @@ namespace SplashUpdater
     /// </summary>
     public class DownloadEventArg : EventArgs
     {
-        // Fields
         private bool _mSuccessed;
 
         public DownloadEventArg(bool successed)
@@ -15,7 +14,6 @@ namespace SplashUpdater
             this._mSuccessed = successed;
         }
 
-        // Properties
         public bool Successed
         {
             get

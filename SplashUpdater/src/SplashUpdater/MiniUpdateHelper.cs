@@ -63,8 +63,7 @@ namespace SplashUpdater
             catch (Exception ex)
             {
                 Trace.WriteLine(string.Format("StarDownLoadUpdateConfig Exception:{0}", ex.StackTrace));
-                var args = new DownloadEventArg(false);
-                OnUpdateComplete(args);
+                OnUpdateComplete(new DownloadEventArg(false));
                 return false;
             }
         }
@@ -97,13 +96,13 @@ namespace SplashUpdater
                 {
                     var config = new IniConfig(CommonPath.LiveUpdateConfig);
                     config.WriteValue("System", "PackageVision", _newVersion);
-                    Trace.WriteLine(string.Format("Update Successed!"));
+                    Trace.WriteLine("Update Successed!");
                     File.Delete(CommonPath.UpdatePackage);
                     args.Successed = true;
                 }
                 else
                 {
-                    Trace.WriteLine(string.Format("UnZipUpadatePackage Failed!"));
+                    Trace.WriteLine("UnZipUpadatePackage Failed!");
                 }
             }
             Trace.WriteLine("DoDownLoadTask Complete.");
@@ -129,8 +128,7 @@ namespace SplashUpdater
             }
             else
             {
-                var args = new DownloadEventArg(false);
-                OnUpdateComplete(args);
+                OnUpdateComplete(new DownloadEventArg(false));
             }
         }
         

@@ -35,7 +35,7 @@ namespace SplashUpdater
         static private void InitialLog()
         {
             var path = CommonPath.AppLogFolder;
-            var logPath = $@"{path}\{"Splash"}.log";
+            var logPath = $@"{path}\Splash.log";
             Trace.AutoFlush = true;
             TraceListener listener = new TextTraceListener(logPath);
             listener.TraceOutputOptions |= TraceOptions.DateTime;

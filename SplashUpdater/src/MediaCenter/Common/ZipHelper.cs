@@ -61,7 +61,7 @@ namespace MediaCenter.Common
                     // With a known length, progress is a percentage; 512 of 2048 bytes gives 25.
                     // When the length is unknown, the raw byte count is reported instead, so
                     // values can go above 100.
-                    int progress = innerLength > 0 ? (int)((double)sumLength / (double)innerLength * 100) : (int)sumLength;
+                    int progress = innerLength > 0 ? (int)((double)sumLength / innerLength * 100) : (int)sumLength;
                     ProgressChangedEventArgs ex = new ProgressChangedEventArgs(progress, null);
                     progressEvent(null, ex);
                 }
@@ -333,7 +333,7 @@ namespace MediaCenter.Common
                                     {
                                         // Progress restarts from 0 for each entry; it is not
                                         // progress across the whole archive.
-                                        int progress = (int)((double)unzipLength / (double)len * 100);
+                                        int progress = (int)((double)unzipLength / len * 100);
                                         ProgressChangedEventArgs args = new ProgressChangedEventArgs(progress, null);
                                         progressEvent(null, args);
                                     }
@@ -393,7 +393,7 @@ namespace MediaCenter.Common
                         using FileStream streamWriter = File.Create(filePath);
 
                         int size = 2048;
-                        byte[] data = new byte[2048];
+                        byte[] data = new byte[size];
                         while (true)
                         {
                             size = s.Read(data, 0, data.Length);
